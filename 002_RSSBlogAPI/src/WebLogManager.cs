@@ -379,6 +379,8 @@ namespace RSSBlogAPI
 				
 			
 			pane.View.ReloadPosts(null);
+			// The editor's post is not this web log's, or no longer is, so NewPost must not save it.
+			postEditorControl.CurrentPost = null;
 			NewPost();
 		}
 

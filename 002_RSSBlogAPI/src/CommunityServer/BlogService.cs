@@ -278,4 +278,14 @@ namespace RSSBlogAPI.CommunityServer {
 		
 		public string SectionName;
 	}
+
+	[System.Xml.Serialization.XmlTypeAttribute(Namespace="http://communityserver.org/blogs/services/posts/")]
+	public enum CommentModerationType {
+		
+		None,
+		
+		Anonymous,
+		
+		All,
+	}
 }

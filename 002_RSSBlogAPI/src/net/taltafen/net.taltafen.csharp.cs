@@ -4,6 +4,7 @@ namespace RSSBlogAPI.net.taltafen {
     using System;
     using System.Web.Services.Protocols;
     using System.Web.Services;
+    using RSSBlogAPI.CommunityServer;
     
     
     /// <summary>
@@ -291,15 +292,5 @@ namespace RSSBlogAPI.net.taltafen {
         /// Serialized as the member name, not its number. Renaming a member changes the text sent.
         /// </summary>
         public CommentModerationType ModerationType;
-    }
-
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://communityserver.org/blogs/services/posts/")]
-    public enum CommentModerationType {
-        
-        None,
-        
-        Anonymous,
-        
-        All,
     }
 }

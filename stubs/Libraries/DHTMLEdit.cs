@@ -1,0 +1,185 @@
+// Stand-in for the DHTML edit control, a Windows ActiveX HTML renderer that is not rebuilt here.
+// It edits the document's HTML source in a multi-line text box; the text box's selection is the
+// document's selection.
+using System;
+using System.Net;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
+
+namespace DHTMLEDLib
+{
+	public enum DHTMLEDITCMDID
+	{
+		DECMD_BOLD,
+		DECMD_ITALIC,
+		DECMD_UNDERLINE,
+		DECMD_HYPERLINK,
+		DECMD_UNLINK,
+		DECMD_IMAGE,
+		DECMD_CUT,
+		DECMD_COPY,
+		DECMD_PASTE,
+		DECMD_UNDO,
+		DECMD_REDO,
+		DECMD_JUSTIFYLEFT,
+		DECMD_JUSTIFYCENTER,
+		DECMD_JUSTIFYRIGHT,
+		DECMD_INDENT,
+		DECMD_OUTDENT,
+		DECMD_ORDERLIST,
+		DECMD_UNORDERLIST,
+		DECMD_REMOVEFORMAT,
+		DECMD_SETFORECOLOR,
+		DECMD_SETFONTNAME,
+		DECMD_SETFONTSIZE,
+	}
+
+	public enum OLECMDEXECOPT
+	{
+		OLECMDEXECOPT_DODEFAULT,
+		OLECMDEXECOPT_DONTPROMPTUSER,
+	}
+}
+
+namespace mshtml
+{
+	public interface IHTMLDocument2
+	{
+		IHTMLSelectionObject selection { get; }
+		IHTMLElement body { get; }
+	}
+
+	public interface IHTMLSelectionObject
+	{
+		string type { get; }
+		object createRange();
+	}
+
+	public interface IHTMLTxtRange
+	{
+		void select();
+		string text { get; set; }
+		string htmlText { get; }
+		void pasteHTML(string html);
+	}
+
+	public interface IHTMLControlRange
+	{
+		void select();
+		IHTMLElement item(int index);
+	}
+
+	public interface IHTMLElement
+	{
+		string innerText { get; }
+		string outerText { set; }
+		string outerHTML { get; set; }
+	}
+}
+
+namespace AxDHTMLEDLib
+{
+	using DHTMLEDLib;
+	using mshtml;
+
+	/// <summary>
+	/// Holds its text box rather than deriving from it, so that the editor's own commands are the
+	/// only ones of their names on it.
+	/// </summary>
+	public class AxDHTMLEdit : Control
+	{
+		private readonly TextBox _Source = new TextBox();
+
+		public AxDHTMLEdit()
+		{
+			_Source.Multiline = true;
+			_Source.ScrollBars = ScrollBars.Both;
+			_Source.Dock = DockStyle.Fill;
+			Controls.Add(_Source);
+		}
+
+		public string DocumentHTML
+		{
+			get { return _Source.Text; }
+			set { _Source.Text = value; }
+		}
+
+		public IHTMLDocument2 DOM
+		{
+			get { return new Document(_Source); }
+		}
+
+		public object GetOcx()
+		{
+			return IsHandleCreated ? _Source : null;
+		}
+
+		public void ExecCommand(DHTMLEDITCMDID command, OLECMDEXECOPT option, ref object value)
+		{
+			switch (command)
+			{
+				case DHTMLEDITCMDID.DECMD_BOLD: Wrap("<b>", "</b>"); break;
+				case DHTMLEDITCMDID.DECMD_ITALIC: Wrap("<i>", "</i>"); break;
+				case DHTMLEDITCMDID.DECMD_UNDERLINE: Wrap("<u>", "</u>"); break;
+				case DHTMLEDITCMDID.DECMD_SETFONTNAME: Wrap("<font face=\"" + value + "\">", "</font>"); break;
+				case DHTMLEDITCMDID.DECMD_SETFONTSIZE: Wrap("<font size=\"" + value + "\">", "</font>"); break;
+				case DHTMLEDITCMDID.DECMD_SETFORECOLOR: Wrap("<font color=\"" + value + "\">", "</font>"); break;
+				case DHTMLEDITCMDID.DECMD_CUT: _Source.Cut(); break;
+				case DHTMLEDITCMDID.DECMD_COPY: _Source.Copy(); break;
+				case DHTMLEDITCMDID.DECMD_PASTE: _Source.Paste(); break;
+				case DHTMLEDITCMDID.DECMD_UNDO:
+				case DHTMLEDITCMDID.DECMD_REDO: _Source.Undo(); break;
+			}
+		}
+
+		private void Wrap(string start, string end)
+		{
+			_Source.SelectedText = start + _Source.SelectedText + end;
+		}
+
+		private static string StripTags(string html)
+		{
+			return WebUtility.HtmlDecode(Regex.Replace(html, "<[^>]*>", string.Empty));
+		}
+
+		private class Document : IHTMLDocument2, IHTMLSelectionObject, IHTMLTxtRange, IHTMLElement
+		{
+			private readonly TextBox _Source;
+
+			public Document(TextBox source)
+			{
+				_Source = source;
+			}
+
+			public IHTMLSelectionObject selection { get { return this; } }
+
+			public IHTMLElement body { get { return this; } }
+
+			public string type { get { return _Source.SelectionLength > 0 ? "Text" : "None"; } }
+
+			public object createRange() { return this; }
+
+			public void select() { }
+
+			public string text
+			{
+				get { return StripTags(_Source.SelectedText); }
+				set { _Source.SelectedText = WebUtility.HtmlEncode(value); }
+			}
+
+			public string htmlText { get { return _Source.SelectedText; } }
+
+			public void pasteHTML(string html) { _Source.SelectedText = html; }
+
+			public string innerText { get { return StripTags(_Source.Text); } }
+
+			public string outerText { set { _Source.Text = WebUtility.HtmlEncode(value); } }
+
+			public string outerHTML
+			{
+				get { return _Source.Text; }
+				set { _Source.Text = value; }
+			}
+		}
+	}
+}
