@@ -1,6 +1,6 @@
 // Stand-in for the DHTML edit control, a Windows ActiveX HTML renderer that is not rebuilt here.
-// It edits the document's HTML source in a multi-line text box; the text box's selection is the
-// document's selection.
+// It edits the document's HTML source in a text box; the text box's selection is the document's
+// selection, and it pastes plain text only.
 using System;
 using System.Net;
 using System.Text.RegularExpressions;
@@ -88,12 +88,10 @@ namespace AxDHTMLEDLib
 	/// </summary>
 	public class AxDHTMLEdit : Control
 	{
-		private readonly TextBox _Source = new TextBox();
+		private readonly RichTextBox _Source = new RichTextBox();
 
 		public AxDHTMLEdit()
 		{
-			_Source.Multiline = true;
-			_Source.ScrollBars = ScrollBars.Both;
 			_Source.Dock = DockStyle.Fill;
 			Controls.Add(_Source);
 		}
@@ -126,9 +124,9 @@ namespace AxDHTMLEDLib
 				case DHTMLEDITCMDID.DECMD_SETFORECOLOR: Wrap("<font color=\"" + value + "\">", "</font>"); break;
 				case DHTMLEDITCMDID.DECMD_CUT: _Source.Cut(); break;
 				case DHTMLEDITCMDID.DECMD_COPY: _Source.Copy(); break;
-				case DHTMLEDITCMDID.DECMD_PASTE: _Source.Paste(); break;
-				case DHTMLEDITCMDID.DECMD_UNDO:
-				case DHTMLEDITCMDID.DECMD_REDO: _Source.Undo(); break;
+				case DHTMLEDITCMDID.DECMD_PASTE: _Source.Paste(DataFormats.GetFormat(DataFormats.Text)); break;
+				case DHTMLEDITCMDID.DECMD_UNDO: _Source.Undo(); break;
+				case DHTMLEDITCMDID.DECMD_REDO: _Source.Redo(); break;
 			}
 		}
 
@@ -144,9 +142,9 @@ namespace AxDHTMLEDLib
 
 		private class Document : IHTMLDocument2, IHTMLSelectionObject, IHTMLTxtRange, IHTMLElement
 		{
-			private readonly TextBox _Source;
+			private readonly RichTextBox _Source;
 
-			public Document(TextBox source)
+			public Document(RichTextBox source)
 			{
 				_Source = source;
 			}

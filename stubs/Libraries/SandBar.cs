@@ -133,7 +133,11 @@ namespace TD.SandBar
 	{
 		public ButtonItem() : base(new ToolStripButton())
 		{
-			Item.Click += delegate { ((ToolBar)Item.Owner).OnButtonClick(this); };
+			Item.Click += delegate
+			{
+				if (Item.Enabled)
+					((ToolBar)Item.Owner).OnButtonClick(this);
+			};
 		}
 	}
 
