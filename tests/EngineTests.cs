@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using RSSBlogAPI;
 using RSSCommon.PropertyEditor.PasswordEditor;
 using StandIns;
-using TD.Eyefinder;
 using Xunit;
 
 using static Tests.Support;
@@ -18,11 +17,11 @@ namespace Tests
 	/// </summary>
 	public class EngineTests
 	{
-		private static Post QueuedPost(string categoryId)
+		private static Post QueuedPost()
 		{
 			Post post = NewPost("Queued");
 			post.Text = "<p>Hello <b>world</b></p>";
-			post.Categories = new[] { new Category(0, categoryId, "Tech") };
+			post.Categories = new[] { new Category(0, "2", "Tech") };
 			post.IsSend = true;
 			return post;
 		}
@@ -34,16 +33,15 @@ namespace Tests
 		[InlineData(EngineEnum.CommunityServer, "Create", "Tech")]
 		public void SendAllNowPostsTheQueuedPostsWithTheWebLogsEngine(EngineEnum engine, string call, string category)
 		{
-			BlogServer server;
-			WebLog log = NewWebLog(engine, StartServer(out server));
-			log.Posts.AddRange(new[] { NewPost("Draft"), QueuedPost("2") });
-			SaveOnly(log);
-			try
+			WithServer((server, url) =>
 			{
+				WebLog log = NewWebLog(engine, url);
+				log.Posts.AddRange(new[] { NewPost("Draft"), QueuedPost() });
+				SaveOnly(log);
 				using (WebLogManager manager = OpenManager())
 				{
 					Press(manager, "Send All Now");
-					Assert.Equal(new[] { "Draft", "Queued" }, Find<ListBox>(Find<NavigationBar>(manager).SelectedPane).Items.Cast<Post>().Select(post => post.Title));
+					Assert.Equal(new[] { "Draft", "Queued" }, PostList(manager).Items.Cast<Post>().Select(post => post.Title));
 				}
 
 				StoredPost sent = Assert.Single(server.Posts);
@@ -51,11 +49,7 @@ namespace Tests
 				Post saved = (Post)Saved(0).Posts[1];
 				Assert.True(saved.IsSent);
 				Assert.False(saved.IsSend);
-			}
-			finally
-			{
-				server.Stop();
-			}
+			});
 		}
 
 		[Theory]
@@ -65,12 +59,11 @@ namespace Tests
 		[InlineData(EngineEnum.CommunityServer)]
 		public void WrongPasswordComesBackAsTheServersFault(EngineEnum engine)
 		{
-			BlogServer server;
-			WebLog log = NewWebLog(engine, StartServer(out server), "wrong");
-			log.Posts.Add(QueuedPost("2"));
-			SaveOnly(log);
-			try
+			WithServer((server, url) =>
 			{
+				WebLog log = NewWebLog(engine, url, "wrong");
+				log.Posts.Add(QueuedPost());
+				SaveOnly(log);
 				using (WebLogManager manager = OpenManager())
 				{
 					Press(manager, "Send All Now");
@@ -84,11 +77,7 @@ namespace Tests
 				}
 				Assert.Empty(server.Posts);
 				Assert.True(File.Exists(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "docs", "WebLogInstruction.html")));
-			}
-			finally
-			{
-				server.Stop();
-			}
+			});
 		}
 
 		[Theory]
@@ -98,14 +87,13 @@ namespace Tests
 		[InlineData(EngineEnum.CommunityServer, "Tech")]
 		public void RefreshFetchesTheCategoriesAndAPostsChecksFollowTheirIds(EngineEnum engine, string techId)
 		{
-			BlogServer server;
-			WebLog log = NewWebLog(engine, StartServer(out server));
-			Post tagged = NewPost("Tagged");
-			tagged.Categories = new[] { new Category(0, techId, "Tech") };
-			log.Posts.AddRange(new[] { NewPost("First"), tagged });
-			SaveOnly(log);
-			try
+			WithServer((server, url) =>
 			{
+				WebLog log = NewWebLog(engine, url);
+				Post tagged = NewPost("Tagged");
+				tagged.Categories = new[] { new Category(0, techId, "Tech") };
+				log.Posts.AddRange(new[] { NewPost("First"), tagged });
+				SaveOnly(log);
 				using (WebLogManager manager = OpenManager())
 				{
 					CheckedListBox categories = Find<CheckedListBox>(manager);
@@ -114,14 +102,10 @@ namespace Tests
 					Find<Button>(manager, button => button.Text == "Refresh").PerformClick();
 					Assert.Equal(new[] { "News", "Tech" }, categories.Items.Cast<Category>().Select(category => category.Title));
 
-					Find<ListBox>(Find<NavigationBar>(manager).SelectedPane).SelectedIndex = 1;
+					PostList(manager).SelectedIndex = 1;
 					Assert.Equal(new[] { "Tech" }, categories.CheckedItems.Cast<Category>().Select(category => category.Title));
 				}
-			}
-			finally
-			{
-				server.Stop();
-			}
+			});
 		}
 
 		[Theory]
@@ -131,36 +115,26 @@ namespace Tests
 		[InlineData(EngineEnum.CommunityServer)]
 		public void TestSettingSaysTheSettingsAreOk(EngineEnum engine)
 		{
-			BlogServer server;
-			SaveOnly(NewWebLog(engine, StartServer(out server)));
-			try
+			WithServer((server, url) =>
 			{
+				SaveOnly(NewWebLog(engine, url));
 				using (WebLogManager manager = OpenManager())
 					Assert.Equal("Weblog settings are OK.", Answer(DialogResult.OK, () => Press(manager, "Test Setting")));
-			}
-			finally
-			{
-				server.Stop();
-			}
+			});
 		}
 
 		[Fact]
 		public void HashedPasswordIsSentWhereTheWebLogAsksForIt()
 		{
-			BlogServer server;
-			WebLog log = NewWebLog(EngineEnum.MetaWeblog, StartServer(out server, PasswordProvider.Hash(Password)));
-			try
+			WithServer((server, url) =>
 			{
+				WebLog log = NewWebLog(EngineEnum.MetaWeblog, url);
 				Assert.Throws<ApplicationException>(() => WebLogProvider.Instance.GetCategories(log));
 
 				log.SendPasswordHashed = true;
 				Assert.Equal(2, WebLogProvider.Instance.GetCategories(log).Length);
 				Assert.Equal("5ebe2294ecd0e0f08eab7690d2a6ee69", PasswordProvider.Hash(Password));
-			}
-			finally
-			{
-				server.Stop();
-			}
+			}, PasswordProvider.Hash(Password));
 		}
 
 		[Theory]
@@ -170,20 +144,14 @@ namespace Tests
 		[InlineData("Plain  text\nwith no tags", "Plain  text\nwith no tags")]
 		public void PostBlogSendsOnlyTheFilteredBody(string text, string sent)
 		{
-			BlogServer server;
-			WebLog log = NewWebLog(EngineEnum.MetaWeblog, StartServer(out server));
-			Post post = NewPost("Filtered");
-			post.Text = text;
-			try
+			WithServer((server, url) =>
 			{
-				WebLogProvider.Instance.PostBlog(log, post);
+				Post post = NewPost("Filtered");
+				post.Text = text;
+				WebLogProvider.Instance.PostBlog(NewWebLog(EngineEnum.MetaWeblog, url), post);
 				Assert.Equal(sent, server.Posts.Single().Text);
 				Assert.Equal(sent, post.Text);
-			}
-			finally
-			{
-				server.Stop();
-			}
+			});
 		}
 	}
 }

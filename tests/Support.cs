@@ -12,6 +12,7 @@ using RSSCommon;
 using RSSCommon.Helper;
 using RSSCommon.PropertyEditor.PasswordEditor;
 using StandIns;
+using TD.Eyefinder;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -165,18 +166,34 @@ namespace Tests
 		}
 
 		/// <summary>
-		/// Starts the stand-in blog server on a free loopback port; returns its address.
+		/// The list of posts in the selected web log's pane.
 		/// </summary>
-		public static string StartServer(out BlogServer server, string password = Password)
+		public static ListBox PostList(WebLogManager manager)
+		{
+			return Find<ListBox>(Find<NavigationBar>(manager).SelectedPane);
+		}
+
+		/// <summary>
+		/// Runs the test against the stand-in blog server on a free loopback port, handing it the
+		/// server and its address.
+		/// </summary>
+		public static void WithServer(Action<BlogServer, string> test, string password = Password)
 		{
 			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
 			probe.Start();
 			int port = ((IPEndPoint)probe.LocalEndpoint).Port;
 			probe.Stop();
 
-			server = new BlogServer(UserName, password, new[] { "News", "Tech" });
+			BlogServer server = new BlogServer(UserName, password, new[] { "News", "Tech" });
 			server.Start(port);
-			return "http://127.0.0.1:" + port + "/blog";
+			try
+			{
+				test(server, "http://127.0.0.1:" + port + "/blog");
+			}
+			finally
+			{
+				server.Stop();
+			}
 		}
 	}
 }

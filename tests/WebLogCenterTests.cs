@@ -101,7 +101,7 @@ namespace Tests
 
 				Post post = ((WebLog)WebLogProvider.Instance.WebLogs[0]).Posts.Cast<Post>().Last();
 				Assert.Equal("Hello", post.Title);
-				Assert.Contains("Hello", Find<ListBox>(Find<NavigationBar>(manager).SelectedPane).Items.Cast<Post>().Select(item => item.Title));
+				Assert.Contains("Hello", PostList(manager).Items.Cast<Post>().Select(item => item.Title));
 				Assert.Equal("Draft", Find<Label>(manager, "statusLabel").Text);
 
 				Post saved = Saved(0).Posts.Cast<Post>().Last();
@@ -131,7 +131,7 @@ namespace Tests
 			using (WebLogManager manager = OpenManager())
 			{
 				NavigationBar bar = Find<NavigationBar>(manager);
-				ListBox list = Find<ListBox>(bar.SelectedPane);
+				ListBox list = PostList(manager);
 				Assert.Equal(new[] { "Sent", "Unsent", "Failed" }, list.Items.Cast<Post>().Select(post => post.Title));
 				Assert.Equal("Unsent", EditorTitle(manager));
 				Assert.Equal("Unsent", ((Post)list.SelectedItem).Title);
@@ -146,8 +146,8 @@ namespace Tests
 
 				bar.SelectedPane = Panes(manager)[0];
 				Assert.Equal("New Post", EditorTitle(manager));
-				Assert.Null(Find<ListBox>(bar.SelectedPane).SelectedItem);
-				Assert.Equal(new[] { "Sent" }, Find<ListBox>(bar.SelectedPane).Items.Cast<Post>().Select(post => post.Title));
+				Assert.Null(PostList(manager).SelectedItem);
+				Assert.Equal(new[] { "Sent" }, PostList(manager).Items.Cast<Post>().Select(post => post.Title));
 			}
 		}
 
