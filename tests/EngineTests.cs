@@ -97,7 +97,7 @@ namespace Tests
 				using (WebLogManager manager = OpenManager())
 				{
 					CheckedListBox categories = Find<CheckedListBox>(manager);
-					Assert.Equal(0, categories.Items.Count);
+					Assert.Empty(categories.Items);
 
 					Find<Button>(manager, button => button.Text == "Refresh").PerformClick();
 					Assert.Equal(new[] { "News", "Tech" }, categories.Items.Cast<Category>().Select(category => category.Title));

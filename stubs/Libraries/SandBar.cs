@@ -105,7 +105,6 @@ namespace TD.SandBar
 
 		public Image Image
 		{
-			get { return Item.Image; }
 			set { Item.Image = value; ShowText(); }
 		}
 
@@ -113,7 +112,6 @@ namespace TD.SandBar
 
 		public bool BeginGroup
 		{
-			get { return Item.Margin.Left > 1; }
 			set { Item.Margin = new Padding(value ? 12 : 0, 1, 0, 2); }
 		}
 
