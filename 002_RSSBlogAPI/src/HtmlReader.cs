@@ -16,7 +16,6 @@ namespace RSSBlogAPI
 
 		public HtmlReader(string html) : base(new StringReader(ToXml(html)))
 		{
-			this.WhitespaceHandling = WhitespaceHandling.All;
 		}
 
 		public string DocType
