@@ -31,7 +31,9 @@ namespace Tests
 		[Fact]
 		public void NewWebLogGetsItsPaneAndIsSavedWithItsPasswordEncrypted()
 		{
-			SaveOnly();
+			WebLog existing = NewWebLog(EngineEnum.MetaWeblog, "http://127.0.0.1/");
+			existing.Posts.Add(NewPost("Kept"));
+			SaveOnly(existing);
 			using (WebLogManager manager = OpenManager())
 			{
 				WithDialog(() => Press(manager, "New Web Log"), dialog =>
@@ -42,17 +44,20 @@ namespace Tests
 					Find<Button>(dialog, button => button.Text == "OK").PerformClick();
 				});
 
-				Assert.Equal(new[] { "Diary" }, Panes(manager).Select(pane => pane.Text));
+				Assert.Equal(new[] { "Diary", "MetaWeblog blog" }, Panes(manager).Select(pane => pane.Text));
+				NavigationBar bar = Find<NavigationBar>(manager);
+				Assert.Same(bar.SelectedPane, bar.GetChildAtPoint(new System.Drawing.Point(bar.Width / 2, 40), GetChildAtPointSkip.Invisible));
+				Assert.Equal(new[] { "Kept" }, PostList(manager).Items.Cast<Post>().Select(post => post.Title));
 			}
 
-			WebLog saved = Saved(0);
+			WebLog saved = Saved(1);
 			Assert.Equal("Diary", saved.Title);
 			Assert.NotEqual(Password, saved.Password);
 			Assert.Equal(Password, PasswordProvider.Decrypt(saved.Password));
 
 			WebLogProvider.Instance.WebLogs.Clear();
 			using (WebLogManager manager = OpenManager())
-				Assert.Equal(new[] { "Diary" }, Panes(manager).Select(pane => pane.Text));
+				Assert.Equal(new[] { "Diary", "MetaWeblog blog" }, Panes(manager).Select(pane => pane.Text));
 		}
 
 		[Fact]

@@ -10,6 +10,15 @@ namespace TD.Eyefinder
 	{
 		public Image SmallImage { get; set; }
 
+		/// <summary>
+		/// In a bar, only the selected pane can be shown, whatever its caller asks.
+		/// </summary>
+		protected override void SetVisibleCore(bool value)
+		{
+			NavigationBar bar = Parent as NavigationBar;
+			base.SetVisibleCore(value && (bar == null || bar.SelectedPane == this));
+		}
+
 		protected override void OnTextChanged(EventArgs e)
 		{
 			base.OnTextChanged(e);
