@@ -38,7 +38,8 @@ namespace Tests
 				Assert.Equal("say <font face=\"Georgia\">hi</font>", Format(manager, "say hi", "hi", "Georgia"));
 				Assert.Equal("say <font size=\"5\">hi</font>", Format(manager, "say hi", "hi", "5"));
 				Assert.Equal("<p align=\"justify\">a</p><p align=\"justify\">b</p>", Format(manager, "<p class=\"x\">a</p><P>b</p>", "<p class=\"x\">a</p><P>b</p>", "JustifyFull"));
-				Assert.Equal("say hi", Format(manager, "say hi", "hi", "JustifyCenter"));
+				Assert.Equal("say <p align=\"center\">hi</p>", Format(manager, "say hi", "hi", "JustifyCenter"));
+				Assert.Equal("say hi", Format(manager, "say <a href=\"x\"><B>hi</B></a>", "<a href=\"x\"><B>hi</B></a>", "RemoveFormat"));
 
 				Assert.Equal("say ", Format(manager, "say hi", "hi", "Cut"));
 				Press(manager, "Paste");

@@ -1,6 +1,7 @@
 // Stand-in for the DHTML edit control, a Windows ActiveX HTML renderer that is not rebuilt here.
 // It edits the document's HTML source in a text box; the text box's selection is the document's
-// selection, and it pastes plain text only.
+// selection, and it pastes plain text only. Its formatting commands wrap the selection in tags or
+// take tags out of it.
 using System;
 using System.Net;
 using System.Text.RegularExpressions;
@@ -127,7 +128,28 @@ namespace AxDHTMLEDLib
 				case DHTMLEDITCMDID.DECMD_PASTE: _Source.Paste(DataFormats.GetFormat(DataFormats.Text)); break;
 				case DHTMLEDITCMDID.DECMD_UNDO: _Source.Undo(); break;
 				case DHTMLEDITCMDID.DECMD_REDO: _Source.Redo(); break;
+				case DHTMLEDITCMDID.DECMD_JUSTIFYLEFT: Wrap("<p align=\"left\">", "</p>"); break;
+				case DHTMLEDITCMDID.DECMD_JUSTIFYCENTER: Wrap("<p align=\"center\">", "</p>"); break;
+				case DHTMLEDITCMDID.DECMD_JUSTIFYRIGHT: Wrap("<p align=\"right\">", "</p>"); break;
+				case DHTMLEDITCMDID.DECMD_INDENT: Wrap("<blockquote>", "</blockquote>"); break;
+				case DHTMLEDITCMDID.DECMD_OUTDENT: Unwrap("</?blockquote\\b[^>]*>"); break;
+				case DHTMLEDITCMDID.DECMD_UNORDERLIST: Wrap("<ul><li>", "</li></ul>"); break;
+				case DHTMLEDITCMDID.DECMD_ORDERLIST: Wrap("<ol><li>", "</li></ol>"); break;
+				// A link or an image that the caller gives no address (the real control would prompt)
+				// takes the selected text as its address.
+				case DHTMLEDITCMDID.DECMD_HYPERLINK: Wrap("<a href=\"" + (value ?? _Source.SelectedText) + "\">", "</a>"); break;
+				case DHTMLEDITCMDID.DECMD_UNLINK: Unwrap("</?a\\b[^>]*>"); break;
+				case DHTMLEDITCMDID.DECMD_IMAGE: _Source.SelectedText = "<img src=\"" + (value ?? _Source.SelectedText) + "\">"; break;
+				case DHTMLEDITCMDID.DECMD_REMOVEFORMAT: Unwrap("<[^>]*>"); break;
 			}
+		}
+
+		/// <summary>
+		/// Takes the tags that match the pattern out of the selection and keeps its text.
+		/// </summary>
+		private void Unwrap(string tagPattern)
+		{
+			_Source.SelectedText = Regex.Replace(_Source.SelectedText, tagPattern, string.Empty, RegexOptions.IgnoreCase);
 		}
 
 		private void Wrap(string start, string end)
