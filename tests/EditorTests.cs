@@ -37,13 +37,19 @@ namespace Tests
 				Assert.Equal("say <u>hi</u>", Format(manager, "say hi", "hi", "Underline"));
 				Assert.Equal("say <font face=\"Georgia\">hi</font>", Format(manager, "say hi", "hi", "Georgia"));
 				Assert.Equal("say <font size=\"5\">hi</font>", Format(manager, "say hi", "hi", "5"));
-				Assert.Equal("<p align=\"justify\">a</p><p align=\"justify\">b</p>", Format(manager, "<p class=\"x\">a</p><P>b</p>", "<p class=\"x\">a</p><P>b</p>", "JustifyFull"));
+				Assert.Equal("<p align=\"justify\">a</p><p align=\"justify\">b</p><pre>c</pre>", Format(manager, "<p class=\"x\">a</p><P>b</p><pre>c</pre>", "<p class=\"x\">a</p><P>b</p><pre>c</pre>", "JustifyFull"));
 				Assert.Equal("say <p align=\"center\">hi</p>", Format(manager, "say hi", "hi", "JustifyCenter"));
 				Assert.Equal("say hi", Format(manager, "say <a href=\"x\"><B>hi</B></a>", "<a href=\"x\"><B>hi</B></a>", "RemoveFormat"));
 
 				Assert.Equal("say ", Format(manager, "say hi", "hi", "Cut"));
 				Press(manager, "Paste");
 				Assert.Equal("say hi", Find<AxDHTMLEdit>(manager).DocumentHTML);
+
+				AxDHTMLEdit editor = Find<AxDHTMLEdit>(manager);
+				editor.DocumentHTML = "say hi";
+				Find<RichTextBox>(editor).Select(4, 2);
+				editor.GetType().GetMethod("InsertImage", new[] { typeof(string) }).Invoke(editor, new object[] { "pic.png" });
+				Assert.Equal("say <img src=\"pic.png\">", editor.DocumentHTML);
 
 				WithDialog(() => Format(manager, "say hi", "hi", "SetColor"), dialog => dialog.DialogResult = DialogResult.OK);
 				Assert.Equal("say <font color=\"Black\">hi</font>", Find<AxDHTMLEdit>(manager).DocumentHTML);

@@ -102,8 +102,15 @@ namespace Tests
 					Find<Button>(manager, button => button.Text == "Refresh").PerformClick();
 					Assert.Equal(new[] { "News", "Tech" }, categories.Items.Cast<Category>().Select(category => category.Title));
 
+					categories.SetItemChecked(0, true);
+					Find<Button>(manager, button => button.Text == "Refresh").PerformClick();
+					Assert.Equal(new[] { "News" }, categories.CheckedItems.Cast<Category>().Select(category => category.Title));
+
 					PostList(manager).SelectedIndex = 1;
 					Assert.Equal(new[] { "Tech" }, categories.CheckedItems.Cast<Category>().Select(category => category.Title));
+
+					Find<PostEditorControl>(manager).CurrentPost = (Post)PostList(manager).Items[0];
+					Assert.Empty(categories.CheckedItems);
 				}
 			});
 		}

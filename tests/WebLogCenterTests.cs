@@ -46,8 +46,10 @@ namespace Tests
 
 				Assert.Equal(new[] { "Diary", "MetaWeblog blog" }, Panes(manager).Select(pane => pane.Text));
 				NavigationBar bar = Find<NavigationBar>(manager);
+				Assert.Equal("Diary", bar.SelectedPane.Text);
 				Assert.Same(bar.SelectedPane, bar.GetChildAtPoint(new System.Drawing.Point(bar.Width / 2, 40), GetChildAtPointSkip.Invisible));
-				Assert.Equal(new[] { "Kept" }, PostList(manager).Items.Cast<Post>().Select(post => post.Title));
+				Assert.Empty(PostList(manager).Items);
+				Assert.Equal("New Post", EditorTitle(manager));
 			}
 
 			WebLog saved = Saved(1);

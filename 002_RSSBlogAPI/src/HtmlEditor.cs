@@ -53,7 +53,7 @@ namespace RSSBlogAPI
 
 		public void InsertImage(string url)
 		{
-            object value=null;
+            object value=url;
             ExecCommand(DHTMLEDLib.DHTMLEDITCMDID.DECMD_IMAGE, DHTMLEDLib.OLECMDEXECOPT.OLECMDEXECOPT_DONTPROMPTUSER, ref value);
 		}
 
@@ -104,7 +104,7 @@ namespace RSSBlogAPI
 		{			
 			string html = this.SelectedHtml;
 			// A new Regex is built on each call.
-			Regex regex = new System.Text.RegularExpressions.Regex("<p[^>]*>", RegexOptions.IgnoreCase);
+			Regex regex = new System.Text.RegularExpressions.Regex("<p(\\s[^>]*)?>", RegexOptions.IgnoreCase);
 			html = regex.Replace(html, "<p align=\"justify\">");
 			this.SelectedHtml = html;
 		}

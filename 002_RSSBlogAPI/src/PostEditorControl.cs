@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Reflection;
@@ -54,8 +55,10 @@ namespace RSSBlogAPI
 
 			// Checks are matched by Category.Id rather than by reference, because the post's
 			// categories and the listed ones can be different objects. Ids that are not in the
-			// list are ignored.
+			// list are ignored. The previous post's checks are cleared first.
 			categoryListBox.ClearSelected();
+			for (int i = 0; i < categoryListBox.Items.Count; i++)
+				categoryListBox.SetItemChecked(i, false);
 			if (_Post.Categories != null)
 			{
 				for (int i = 0; i < categoryListBox.Items.Count; i++)
@@ -102,12 +105,18 @@ namespace RSSBlogAPI
 			ShowCategories();
 
 			// B2Evolution posts get no font, size or colour changes, so those toolbar items are
-			// disabled. They are never re-enabled here, even if a different web log is set later.
+			// disabled. They are enabled again when a web log of another engine is set.
 			if (log.Engine == EngineEnum.B2Evolution)
 			{
 				FontDropDown.Enabled = false;
 				SizeDropDown.Enabled = false;
 				ColorItem.Enabled = false;
+			}
+			else
+			{
+				FontDropDown.Enabled = true;
+				SizeDropDown.Enabled = true;
+				ColorItem.Enabled = true;
 			}
 
 		}
@@ -155,11 +164,16 @@ namespace RSSBlogAPI
 
 		private void RefreshCategories()
 		{
-			// This fetches from the server on the UI thread. ShowCategories then clears every
-			// check, so CurrentPost loses its categories until ShowPost runs again.
+			// This fetches from the server on the UI thread. ShowCategories clears every check, so
+			// the checks are put back by Category.Id, as the fetched categories are new objects.
 			Category[] cat = WebLogProvider.Instance.GetCategories(this._WebLog);
+			ArrayList checkedIds = new ArrayList();
+			foreach (Category c in categoryListBox.CheckedItems)
+				checkedIds.Add(c.Id);
 			_WebLog.Categories = cat;
 			ShowCategories();
+			for (int i = 0; i < categoryListBox.Items.Count; i++)
+				categoryListBox.SetItemChecked(i, checkedIds.Contains(((Category)categoryListBox.Items[i]).Id));
 		}
 		#endregion
 		
@@ -229,14 +243,14 @@ namespace RSSBlogAPI
 		}
 
 		/// <summary>
-		/// The error text is always overwritten, because IsSend, IsSent or Draft is applied
-		/// afterwards.
+		/// An error in the post is shown before IsSend, IsSent or Draft.
 		/// </summary>
 		private void UpdateStatus()
 		{
 			if (this._Post.ErrorInPost != null && this._Post.ErrorInPost.Length > 0)
 			{
 				statusLabel.Text = "Error while posting";
+				return;
 			}
 
 			if (_Post.IsSend)

@@ -253,6 +253,9 @@ namespace RSSBlogAPI
 			// rebuilding the panes below does not call ShowCurrentWebLog once for every pane
 			// added.
 			webLogsNavigationBar.Tag = null;
+			// Disposing a pane takes it out of the bar and off its web log's PropertyChanged.
+			while (webLogsNavigationBar.Controls.Count > 0)
+				webLogsNavigationBar.Controls[0].Dispose();
 			webLogsNavigationBar.Controls.Clear();
 
 			// Reverse acts on a copy, so the provider's list and the order it saves keep their
@@ -394,9 +397,9 @@ namespace RSSBlogAPI
 		{
 			foreach(Control control in webLogsNavigationBar.Controls)
 			{
-				if (control is WebLogNavigationBar)
+				if (control is WebLogNavigationBar && ((WebLogNavigationBar)control).WebLog == log)
 				{
-					control.Show();
+					webLogsNavigationBar.SelectedPane = (NavigationPane)control;
 				}
 			}
 		}
@@ -406,6 +409,10 @@ namespace RSSBlogAPI
 			if (WebLogProvider.Instance.WebLogs.Count > 0)
 			{
 				noWebLogLabel.Visible = false;
+			}
+			else
+			{
+				noWebLogLabel.Visible = true;
 			}
 
 			// Indices follow the order of the toolbar's AddRange: 0 New Post, 2 Send All, 3 Delete
@@ -477,7 +484,9 @@ namespace RSSBlogAPI
 
 					LoadAllWeblogs();
 
-					SelectWebLog(editor.NewWebLog);
+					// LoadAllWeblogs reads the web logs back from the file, so the new one is the
+					// last of the reloaded list, not editor.NewWebLog.
+					SelectWebLog((WebLog)WebLogProvider.Instance.WebLogs[WebLogProvider.Instance.WebLogs.Count - 1]);
 				}
 			}
 		}
@@ -575,6 +584,17 @@ namespace RSSBlogAPI
 			{
 				this.WebLog = log;
 				this.WebLog.PropertyChanged +=new System.ComponentModel.PropertyChangedEventHandler(WebLog_PropertyChanged);
+			}
+
+			protected override void Dispose(bool disposing)
+			{
+				if (disposing)
+				{
+					this.WebLog.PropertyChanged -= new System.ComponentModel.PropertyChangedEventHandler(WebLog_PropertyChanged);
+					if (SmallImage != null)
+						SmallImage.Dispose();
+				}
+				base.Dispose(disposing);
 			}
 
 			/// <summary>
